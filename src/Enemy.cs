@@ -139,8 +139,8 @@ public class Enemy : MonoBehaviour
         if (Singleton<Game>.Get.GetGameOver())
             return;
 
-        // Past the stop line the enemy stops walking and attacks; a dead enemy stops moving but
-        // still reaches this check until it is destroyed.
+        // Past the stop line the enemy stops walking and attacks; a dead enemy does neither while
+        // it waits to be destroyed.
         if(transform.position.x > (m_endPosX + m_randomDistanceToTurrets))
         {
             if (!dead)
@@ -151,7 +151,7 @@ public class Enemy : MonoBehaviour
                 transform.position = moveDirection;
             }
         }
-        else
+        else if (!dead)
         {
             // The timer starts at zero, so the first attack lands on the first step after
             // arriving, then every attack rate seconds of fixed time.
