@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine, which does not run here: only the members the scripts, the example and
-// the tests call, each doing plainly what Unity's does. At the end, the host's part that Unity plays:
-// SendMessage, Set (a serialized field, as a scene load does) and the Loop (Start, FixedUpdate, coroutines).
+// Stand-in for the Unity engine, which does not run here: only the members the project calls, each doing
+// plainly what Unity's does; then the host's part: SendMessage, Set and Loop (Start, FixedUpdate, coroutines).
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,23 +12,23 @@ public class SerializeField : System.Attribute { }
 public struct Vector2
 {
     public float x, y;
-    public Vector2(float x, float y) { this.x = x; this.y = y; }
-    public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
+    public Vector2(float x, float y) => (this.x, this.y) = (x, y);
+    public static implicit operator Vector3(Vector2 v) => new(v.x, v.y, 0f);
 }
 
 public struct Vector3
 {
     public float x, y, z;
-    public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+    public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
+    public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
+    public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
 }
 
 public struct Color
 {
     public float r, g, b, a;
-    public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
-    public static Color white => new Color(1f, 1f, 1f);
+    public Color(float r, float g, float b, float a = 1f) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
+    public static Color white => new(1f, 1f, 1f);
 }
 
 public static class Mathf
@@ -43,20 +42,14 @@ public static class Random
     public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min);
 }
 
-public static class Time
-{
-    public static float fixedDeltaTime = 0.02f, time;
-}
+public static class Time { public static float fixedDeltaTime = 0.02f, time; }
 
-public static class Debug
-{
-    public static void Log(object message) => System.Console.WriteLine(message);
-}
+public static class Debug { public static void Log(object message) => System.Console.WriteLine(message); }
 
 public class WaitForSeconds
 {
     internal float seconds;
-    public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    public WaitForSeconds(float seconds) => this.seconds = seconds;
 }
 
 public class Object
@@ -64,11 +57,9 @@ public class Object
     internal const BindingFlags k_all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     public string name;
     public static T FindObjectOfType<T>() where T : Object => Loop.s_objects.SelectMany(g => g.components).OfType<T>().FirstOrDefault();
-
     public static void Destroy(Object obj)
     {
-        if (obj is not GameObject g || !Loop.s_objects.Remove(g)) return;
-        foreach (var child in g.transform.children) Destroy(child.gameObject);
+        if (obj is GameObject g && Loop.s_objects.Remove(g)) foreach (var c in g.transform.children) Destroy(c.gameObject);
     }
 }
 
@@ -99,12 +90,8 @@ public class GameObject : Object
         return component;
     }
 
-    // The host's part: calls a method by name on each of this object's components, as Unity does for
-    // Start, FixedUpdate and animation events.
-    public void SendMessage(string method, params object[] args)
-    {
-        foreach (var component in components.ToList()) component.Call(method, args);
-    }
+    // Calls a method by name on each component, as Unity does for Start, FixedUpdate and animation events.
+    public void SendMessage(string method, params object[] args) => components.ToList().ForEach(c => c.Call(method, args));
 }
 
 public class Component : Object
@@ -120,7 +107,7 @@ public class Transform : Component
 {
     internal List<Transform> children = new();
     public Transform parent { get; internal set; }
-    public Vector3 localPosition, localScale = new Vector3(1f, 1f, 1f);
+    public Vector3 localPosition, localScale = new(1f, 1f, 1f);
     public Vector3 position
     {
         get => parent == null ? localPosition : parent.position + localPosition;
@@ -136,37 +123,20 @@ public class MonoBehaviour : Component
     public void StartCoroutine(string method) => StartCoroutine((IEnumerator)GetType().GetMethod(method, k_all).Invoke(this, null));
 }
 
-public class TextMesh : Component
-{
-    public string text;
-    public Color color = Color.white;
-}
-
-public class SpriteRenderer : Component
-{
-    public bool enabled = true;
-    public Color color = Color.white;
-}
-
-public class ParticleSystem : Component
-{
-    public bool isPlaying { get; private set; }
-    public void Play() => isPlaying = true;
-}
+public class TextMesh : Component { public string text; public Color color = Color.white; }
+public class SpriteRenderer : Component { public bool enabled = true; public Color color = Color.white; }
+public class ParticleSystem : Component { public bool isPlaying; public void Play() => isPlaying = true; }
 
 // The sound device's stand-in: it logs the clip it plays.
-public class AudioSource : Component
-{
-    public void PlayOneShot(AudioClip clip) => Debug.Log("sound: " + clip.name);
-}
+public class AudioSource : Component { public void PlayOneShot(AudioClip clip) => Debug.Log("sound: " + clip.name); }
 
-// The host's part: the scene's objects and Unity's player loop, stepped by the example and the tests.
+// The host's part: the scene's objects and the player loop, stepped by the example and the tests.
 public static class Loop
 {
     internal static List<GameObject> s_objects = new();
     static List<(MonoBehaviour owner, IEnumerator routine, float wake)> s_routines = new();
 
-    // Sets a field as loading a scene or prefab does, private serialized ones included.
+    // Sets a field as a scene or prefab load does, private serialized ones included.
     public static T Set<T>(this T target, string field, object value) where T : Object
     {
         target.GetType().GetField(field, Object.k_all).SetValue(target, value);
@@ -179,16 +149,15 @@ public static class Loop
         s_routines.Clear();
     }
 
-    // Start once for new behaviours, FixedUpdate for each, time forward, then the coroutines whose wait is over.
     public static void Step()
     {
         var behaviours = s_objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
-        foreach (var behaviour in behaviours.Where(b => !b.started))
+        foreach (var b in behaviours.Where(b => !b.started))
         {
-            behaviour.started = true;
-            behaviour.Call("Start");
+            b.started = true;
+            b.Call("Start");
         }
-        foreach (var behaviour in behaviours) behaviour.Call("FixedUpdate");
+        behaviours.ForEach(b => b.Call("FixedUpdate"));
         Time.time += Time.fixedDeltaTime;
         foreach (var r in s_routines.Where(r => r.wake <= Time.time).ToList())
         {
@@ -197,7 +166,7 @@ public static class Loop
         }
     }
 
-    // Runs a coroutine to its next yield and, unless it has ended, keeps it until its wait is over.
+    // Runs a coroutine to its next yield and keeps it, unless it has ended, until its wait is over.
     internal static void Resume(MonoBehaviour owner, IEnumerator routine)
     {
         if (routine.MoveNext()) s_routines.Add((owner, routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
