@@ -1,19 +1,17 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
-// The start: plays Unity's part, placing the scene and the enemy prefab in code and stepping the loop.
+// The start: plays Unity's part, placing the scene and enemies and stepping the loop.
 public static class Program
 {
     public static Game Scene(List<Enemy> enemies, float morale)
     {
         Loop.Clear();
-        var turret = new GameObject("Turret").AddComponent<Turret>().Set("m_color", new Color(0f, 1f, 0f));
-        var game = new GameObject("Game").AddComponent<Game>().Set("m_turrets", new[] { turret }).Set("m_morale", morale);
-        game.m_colorHitFlash = new Color(1f, 0f, 0f);
         new GameObject("Waves").AddComponent<Waves>().Set("m_enemies", enemies);
         new GameObject("SystemMain").AddComponent<SystemMain>();
-        return game;
+        return new GameObject("Game").AddComponent<Game>()
+            .Set("m_turrets", new[] { new GameObject("Turret").AddComponent<Turret>().Set("m_color", new Color(0f, 1f, 0f)) })
+            .Set("m_morale", morale).Set("m_colorHitFlash", new Color(1f, 0f, 0f));
     }
 
     public static Enemy SpawnEnemy(string letters, float x)
@@ -28,8 +26,8 @@ public static class Program
         new GameObject("HealthFront", bar);
         var enemy = root.AddComponent<Enemy>()
             .Set("m_idle", new AnimationClip { name = "idle" })
-            .Set("m_walk", new AnimationClip { name = "walk" })
-            .Set("m_attack", new AnimationClip { name = "attack" })
+            .Set("m_walk", new AnimationClip())
+            .Set("m_attack", new AnimationClip())
             .Set("m_health", 10f)
             .Set("m_textLetter", new GameObject("Letter", root.transform).AddComponent<TextMesh>())
             .Set("m_textMorse", new GameObject("Morse", root.transform).AddComponent<TextMesh>())
@@ -46,26 +44,28 @@ public static class Program
         return enemy.transform.Find(child).GetComponentInChildren<TextMesh>();
     }
 
-    // One enemy per argument walks in; at step 50, when all stand at the turrets, turret 0 targets
-    // them and the first is hit until it dies.
     public static void Main(string[] args)
     {
         var wave = new List<Enemy>();
         var game = Scene(wave, 100f);
-        wave.AddRange(args.Select(letters => SpawnEnemy(letters, 2f)));
-        var enemies = wave.ToList();
+        foreach (var letters in args)
+            wave.Add(SpawnEnemy(letters, 2f));
+        var enemies = wave.ToArray();
+        // By step 50 all stand at the turrets.
         for (int step = 1; step <= 2000 && !game.GetGameOver(); step++)
         {
             Loop.Step();
-            if (step == 50)
-                enemies.ForEach(e => e.OnTargeted(0));
-            if (step >= 50)
-                enemies.FirstOrDefault()?.ReceiveAttack(3f);
-            if (step % 50 == 1)
-                foreach (var e in enemies)
-                    Debug.Log($"step {step}: '{e.GetTargetString()}' morse '{Text(e, "Morse").text}' x {e.transform.position.x:0.00}"
-                        + $" bar {e.transform.Find("HealthBar").Find("HealthFront").localScale.x:0.0} dead {e.IsDead()}");
+            foreach (var e in enemies)
+            {
+                if (step == 50)
+                    e.OnTargeted(0);
+                if (step >= 50 && e == enemies[0])
+                    e.ReceiveAttack(3f);
+                if (step % 50 == 1)
+                    Debug.Log($"{e.GetTargetString()} {Text(e, "Morse").text} x {e.transform.position.x:0.00} "
+                        + $"bar {e.transform.Find("HealthBar").Find("HealthFront").localScale.x:0.0} dead {e.IsDead()}");
+            }
         }
-        Debug.Log($"enemies left in the wave: {wave.Count}, game over: {game.GetGameOver()}");
+        Debug.Log($"wave: {wave.Count}, game over: {game.GetGameOver()}");
     }
 }

@@ -4,14 +4,10 @@ public class Game : MonoBehaviour
 {
     // International Morse for A-Z, then 0-9.
     const string k_symbols = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
-    static readonly string[] s_morse =
-    {
-        ".-", "-...", "-.-.", "-..", ".", "..-.", "--.", "....", "..", ".---", "-.-", ".-..", "--",
-        "-.", "---", ".--.", "--.-", ".-.", "...", "-", "..-", "...-", ".--", "-..-", "-.--", "--..",
-        "-----", ".----", "..---", "...--", "....-", ".....", "-....", "--...", "---..", "----."
-    };
+    static readonly string[] s_morse = (".- -... -.-. -.. . ..-. --. .... .. .--- -.- .-.. -- -. --- .--. --.- .-. ... - ..- ...- .-- -..- -.-- --.. "
+        + "----- .---- ..--- ...-- ....- ..... -.... --... ---.. ----.").Split(' ');
 
-    public Color m_colorHitFlash = Color.white;
+    public Color m_colorHitFlash;
 
     [SerializeField] Turret[] m_turrets;
     [SerializeField] float m_morale = 100f;
@@ -31,7 +27,6 @@ public class Game : MonoBehaviour
         m_morale -= damage;
     }
 
-    // "" for anything that has no Morse.
     public static string LetterToMorseString(char letter)
     {
         int index = k_symbols.IndexOf(char.ToUpperInvariant(letter));

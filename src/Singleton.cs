@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class Singleton<T> where T : MonoBehaviour
 {
-    // The scene's object of type T, null where there is none.
     public static T Get
     {
         get
@@ -14,15 +13,11 @@ public class Singleton<T> where T : MonoBehaviour
 
 public class SingletonAuto<T> where T : MonoBehaviour
 {
-    // The scene's object of type T, made on first use when there is none.
     public static T Get
     {
         get
         {
-            T instance = Object.FindObjectOfType<T>();
-            if (instance == null)
-                instance = new GameObject(typeof(T).Name).AddComponent<T>();
-            return instance;
+            return Singleton<T>.Get ?? new GameObject(typeof(T).Name).AddComponent<T>();
         }
     }
 }

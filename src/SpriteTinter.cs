@@ -3,46 +3,33 @@ using System.Collections;
 
 public class SpriteTinter : MonoBehaviour
 {
-    public class FlashTintData
+    public struct FlashTintData
     {
         public Color m_colour;
         public float m_duration;
-        // One flash's period: tinted for its first half, white for the second.
-        public float m_rate;
+        public float m_rate; // one flash's period, tinted for its first half
     }
 
     public void StartFlash(FlashTintData data)
     {
-        StartCoroutine(CoroutineFlash(data));
+        // Rounded against float error.
+        StartCoroutine(CoroutineTint(data.m_colour, data.m_rate * 0.5f, (int)(data.m_duration / data.m_rate + 0.5f)));
     }
 
     public void AddTint(Color colour, float duration)
     {
-        StartCoroutine(CoroutineTint(colour, duration));
+        StartCoroutine(CoroutineTint(colour, duration, 1));
     }
 
-    IEnumerator CoroutineFlash(FlashTintData data)
+    IEnumerator CoroutineTint(Color colour, float duration, int times)
     {
-        // Whole flashes in the duration, rounded so float error cannot drop or add one.
-        int flashes = (int)(data.m_duration / data.m_rate + 0.5f);
-        for (int i = 0; i < flashes; i++)
+        var sprite = GetComponentInChildren<SpriteRenderer>();
+        for (int i = 0; i < times; i++)
         {
-            SetTint(data.m_colour);
-            yield return new WaitForSeconds(data.m_rate * 0.5f);
-            SetTint(Color.white);
-            yield return new WaitForSeconds(data.m_rate * 0.5f);
+            sprite.color = colour;
+            yield return new WaitForSeconds(duration);
+            sprite.color = Color.white;
+            yield return new WaitForSeconds(duration);
         }
-    }
-
-    IEnumerator CoroutineTint(Color colour, float duration)
-    {
-        SetTint(colour);
-        yield return new WaitForSeconds(duration);
-        SetTint(Color.white);
-    }
-
-    void SetTint(Color colour)
-    {
-        GetComponentInChildren<SpriteRenderer>().color = colour;
     }
 }

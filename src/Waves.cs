@@ -3,9 +3,8 @@ using System.Collections.Generic;
 
 public class Waves : MonoBehaviour
 {
-    [SerializeField] List<Enemy> m_enemies = new List<Enemy>();
+    [SerializeField] List<Enemy> m_enemies = new();
 
-    // Removes a killed enemy from the wave's list.
     public void OnEnemyKilled(Enemy enemy)
     {
         m_enemies.Remove(enemy);

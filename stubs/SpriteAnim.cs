@@ -1,5 +1,4 @@
-// Stand-in for PowerTools' SpriteAnim, the sprite animation player (a renderer part): it keeps the clip
-// it was told to play.
+// Stand-in for PowerTools' sprite animation player: it keeps the clip it was told to play.
 using UnityEngine;
 
 namespace PowerTools;
