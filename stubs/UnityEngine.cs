@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members the project calls, done plainly, and the host's part.
+// Stand-in for the Unity engine and its host: only what the project calls, done plainly.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -95,7 +95,7 @@ public class SpriteRenderer : Component { public bool enabled = true; public Col
 public class ParticleSystem : Component { public bool isPlaying; public void Play() => isPlaying = true; }
 public class AudioSource : Component { public void PlayOneShot(AudioClip clip) => Debug.Log("sound: " + clip.name); }
 
-// The host's part: the scene's objects, Set as a scene load does, and the player loop.
+// The host's part: the scene, Set as a scene load does, and the player loop.
 public static class Loop
 {
     internal static List<GameObject> s_objects = new();

@@ -89,9 +89,11 @@ public class Tests
     [Fact]
     public void SystemsAreTheScenesAndAudioIsMadeOnceForTheCues()
     {
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
         Assert.Same(Object.FindObjectOfType<SystemMain>(), Systems.Main);
         Loop.Step();
         Assert.Same(Object.FindObjectOfType<SystemAudio>(), Systems.Audio);
-        Assert.NotNull(Object.FindObjectOfType<AudioSource>());
+        Assert.Contains("sound: splash", log.ToString());
     }
 }
