@@ -62,7 +62,7 @@ public static class Program
                 if (step >= 50 && e == enemies[0])
                     e.ReceiveAttack(3f);
                 if (step % 50 == 1)
-                    Debug.Log($"{e.GetTargetString()} {Text(e, "Morse").text} x {e.transform.position.x:0.00} "
+                    Debug.Log($"'{e.GetTargetString()}' '{Text(e, "Morse").text}' x {e.transform.position.x:0.00} "
                         + $"bar {e.transform.Find("HealthBar").Find("HealthFront").localScale.x:0.0} dead {e.IsDead()}");
             }
         }
