@@ -147,8 +147,7 @@ public class Enemy : MonoBehaviour
             {
                 // Speed is per fixed step, not per second, so changing the physics rate changes
                 // walking speed.
-                var moveDirection = transform.position + (Vector3)m_direction * m_speed * m_speedMultiplier;
-                transform.position = moveDirection;
+                transform.position += (Vector3)m_direction * m_speed * m_speedMultiplier;
             }
         }
         else if (!dead)
