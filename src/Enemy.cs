@@ -176,10 +176,10 @@ public class Enemy : MonoBehaviour
 
             // Only the first letter is tracked; the whole string is shown but Morse is shown for
             // this letter alone.
-            m_nextLetter = targetString.ToCharArray()[0];
+            m_nextLetter = targetString[0];
 
             // shows all string
-            m_textLetter.text = m_targetString.ToString();
+            m_textLetter.text = m_targetString;
 
             m_textMorse.text = Game.LetterToMorseString(GetNextTargetLetter());
         }
